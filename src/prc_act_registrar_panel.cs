@@ -368,6 +368,26 @@ namespace GeneXus.Programs
       private int aP5_coderror ;
    }
 
+   public class prc_act_registrar_panel__default : IDataStoreHelper
+   {
+      public string getDataStoreName( )
+      {
+         return "Default" ;
+      }
+
+      public string[] getCursors( )
+      {
+         return new string[] {
+             "SELECT TABL_NOMBRE, TABL_USUARIO, TABL_ID FROM TBCNFTAB10 WHERE (TABL_USUARIO = $1) AND (TABL_ID <> $2) AND (TABL_NOMBRE = $3)"
+            ,"SELECT TABL_ID FROM TBCNFTAB10 ORDER BY TABL_ID DESC LIMIT 1"
+            ,"INSERT INTO TBCNFTAB10(TABL_ID, TABL_NOMBRE, TABL_DESCRIPCION, TABL_USUARIO, TABL_FECHA, TABL_EST_REG, TABL_COLOR) VALUES($1, $2, $3, $4, $5, $6, $7)"
+            ,"SELECT TABL_ID, TABL_NOMBRE, TABL_DESCRIPCION, TABL_COLOR, TABL_FECHA, TABL_USUARIO, TABL_EST_REG FROM TBCNFTAB10 WHERE TABL_ID = $1 FOR UPDATE"
+            ,"UPDATE TBCNFTAB10 SET TABL_NOMBRE=$1, TABL_DESCRIPCION=$2, TABL_COLOR=$3, TABL_FECHA=$4, TABL_USUARIO=$5, TABL_EST_REG=$6 WHERE TABL_ID = $7"
+         };
+      }
+
+   }
+
    public class prc_act_txt_cabecera : GXProcedure
    {
       public prc_act_txt_cabecera( )

@@ -1,0 +1,9 @@
+CREATE TABLE IF NOT EXISTS TBCNFTAB10 (
+  TABL_ID bigint NOT NULL PRIMARY KEY,
+  TABL_NOMBRE varchar(100),
+  TABL_DESCRIPCION varchar(500),
+  TABL_COLOR varchar(20),
+  TABL_FECHA timestamp,
+  TABL_USUARIO varchar(40),
+  TABL_EST_REG char(1)
+);
