@@ -181,13 +181,15 @@ namespace GeneXus.Programs
                   {
                      context.Gx_err = 1;
                      Gx_emsg = context.GetMessage( "GXM_noupdate", "");
+                     AV13coderror = 3;
+                     GX_msglist.addItem(Gx_emsg+" "+"[[danger]]");
                   }
                   else
                   {
                      context.Gx_err = 0;
                      Gx_emsg = "";
+                     GX_msglist.addItem("El tablero <B>"+System.Net.WebUtility.HtmlEncode(AV8PANE_NOMBRE)+"</B> ha sido registrado satisfactoriamente "+"[[success]]");
                   }
-                  GX_msglist.addItem("El tablero <B>"+System.Net.WebUtility.HtmlEncode(AV8PANE_NOMBRE)+"</B> ha sido registrado satisfactoriamente "+"[[success]]");
                }
                else
                {

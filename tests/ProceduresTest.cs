@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Text.Json;
 using System.Threading;
+using System.Threading.Tasks;
 using GeneXus.Application;
 using GeneXus.Data.NTier;
 using Npgsql;
@@ -135,6 +136,21 @@ namespace GeneXus.Programs
          Assert.Equal( new[] {"Tablero no encontrado [[danger]]"}, context.GX_msglist);
          Assert.Equal( 3, Register( context, 0, "Ventas", new string( 'f', 21), "INS"));
          Assert.Equal( new[] {"22001: value too long for type character varying(20) [[danger]]"}, context.GX_msglist);
+         using ( NpgsqlConnection connection = new NpgsqlConnection( connectionString) )
+         {
+            /* Another registration takes the next TABL_ID while this one runs: its insert waits, then fails. */
+            connection.Open( );
+            NpgsqlTransaction other = connection.BeginTransaction( );
+            new NpgsqlCommand( "INSERT INTO TBCNFTAB10 (TABL_ID) SELECT COALESCE(MAX(TABL_ID), 0) + 1 FROM TBCNFTAB10", connection, other).ExecuteNonQuery( );
+            Task<int> register = Task.Run( ( ) => Register( context, 0, "Ventas", "#ff0000", "INS"));
+            while ( !register.IsCompleted && (long)(new NpgsqlCommand( "SELECT COUNT(*) FROM pg_locks WHERE NOT granted", connection, other).ExecuteScalar( )) == 0 )
+            {
+               Thread.Sleep( 100);
+            }
+            other.Commit( );
+            Assert.Equal( 3, register.Result);
+         }
+         Assert.Equal( new[] {"El registro no pudo ser actualizado [[danger]]"}, context.GX_msglist);
          Assert.Empty( Boards( user));
       }
 
