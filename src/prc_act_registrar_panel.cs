@@ -18,8 +18,8 @@ namespace GeneXus.Programs
       {
          context = new GxContext( );
          DataStoreUtil.LoadDataStores( context);
-         dsAFPrivado = (IGxDataStore)(context.GetDataStore("AFPrivado"));
-         dsDefault = (IGxDataStore)(context.GetDataStore("Default"));
+         dsAFPrivado = context.GetDataStore("AFPrivado");
+         dsDefault = context.GetDataStore("Default");
          IsMain = true;
          context.SetDefaultTheme("TemaAdminLTE");
       }
@@ -28,8 +28,8 @@ namespace GeneXus.Programs
       {
          this.context = context;
          IsMain = false;
-         dsAFPrivado = (IGxDataStore)(context.GetDataStore("AFPrivado"));
-         dsDefault = (IGxDataStore)(context.GetDataStore("Default"));
+         dsAFPrivado = context.GetDataStore("AFPrivado");
+         dsDefault = context.GetDataStore("Default");
       }
 
       public void release( )
@@ -159,7 +159,7 @@ namespace GeneXus.Programs
                      if (true) break;
                   }
                   pr_default.close(1);
-                  AV14PANE_ID = (long)(AV14PANE_ID+1);
+                  AV14PANE_ID = AV14PANE_ID+1;
                   A71TABL_ID = AV14PANE_ID;
                   A556TABL_NOMBRE = AV8PANE_NOMBRE;
                   n556TABL_NOMBRE = false;
@@ -279,7 +279,7 @@ namespace GeneXus.Programs
          P003X3_A71TABL_ID = new long[1] ;
          A542TABL_DESCRIPCION = "";
          A541TABL_COLOR = "";
-         A554TABL_FECHA = (DateTime)(DateTime.MinValue);
+         A554TABL_FECHA = DateTime.MinValue;
          A73TABL_EST_REG = "";
          Gx_emsg = "";
          P003X5_A71TABL_ID = new long[1] ;
